@@ -1,0 +1,47 @@
+using System;
+
+/// <summary>
+/// Describes one setting member for the registry; Target and Label are filled in when the member is
+/// registered.
+/// </summary>
+[AttributeUsage(AttributeTargets.Field | AttributeTargets.Property, AllowMultiple = false)]
+public sealed class SettingAttribute : Attribute
+{
+    public string Description;
+
+    public SettingKind Kind;
+
+    public string Group;
+
+    /// <summary>
+    /// Member name used by MemberAccessor; the constructor does not set it.
+    /// </summary>
+    public string Label;
+
+    /// <summary>
+    /// Object whose member holds the value, such as the Settings instance.
+    /// </summary>
+    public object Target;
+
+    public GroupedToggleItem Origin;
+
+    public bool IsEnabled;
+
+    public SettingAttribute(string group, string description, SettingKind kind, bool isEnabled)
+    {
+        this.Initialize(group, description, kind);
+        this.IsEnabled = isEnabled;
+    }
+
+    public override string ToString()
+    {
+        return this.Label;
+    }
+
+    private void Initialize(string group, string description, SettingKind kind)
+    {
+        this.Group = group;
+        this.Description = description;
+        this.Kind = kind;
+    }
+}
