@@ -12,10 +12,9 @@ internal static class AppState
     public static ItemRegistry registry;
     public static MainForm mainForm;
     /// <summary>
-    /// CodeBase is a path string on this platform, so GetDirectoryName yields the folder holding
-    /// the executable.
+    /// CodeBase is a URI, so its local path gives the folder holding the executable.
     /// </summary>
-    public static string appDirectory = Path.GetDirectoryName(Assembly.GetExecutingAssembly().GetName().CodeBase);
+    public static string appDirectory = Path.GetDirectoryName(new Uri(Assembly.GetExecutingAssembly().GetName().CodeBase).LocalPath);
 
     [MTAThread]
     private static void Main()

@@ -11,6 +11,16 @@ public sealed partial class GroupedToggleItem : ManilaPanelOnOffItem, KListContr
     {
     }
 
+    public SettingAttribute GetDescriptor()
+    {
+        return this.descriptor;
+    }
+
+    public void SetDescriptor(SettingAttribute value)
+    {
+        this.descriptor = value;
+    }
+
     /// <summary>
     /// Keeps each group radio-like: turning one item on turns the rest off, and turning the last
     /// one off is reverted so a group never ends with none on.

@@ -1,5 +1,7 @@
 using Microsoft.WindowsCE.Forms;
+using System;
 using System.ComponentModel;
+using System.Drawing;
 using System.Windows.Forms;
 using MichyPrima.ManilaDotNetSDK;
 
@@ -46,5 +48,99 @@ public sealed partial class NoteEditorForm : Form
             this.components.Dispose();
         }
         base.Dispose(disposing);
+    }
+
+    /// <summary>
+    /// OK leaves the edited text in CurrentText.
+    /// </summary>
+    private void OnOkClick(object sender, EventArgs e)
+    {
+        NoteEditorForm.CurrentText = this.noteTextBox.Text;
+        this.inputPanel.Enabled = false;
+        this.Close();
+    }
+
+    private void OnCancelClick(object sender, EventArgs e)
+    {
+        this.inputPanel.Enabled = false;
+        this.Close();
+    }
+
+    private void InitializeComponent()
+    {
+        this.components = new Container();
+        this.mainMenu = new MainMenu();
+        this.menuItem1 = new MenuItem();
+        this.menuItem2 = new MenuItem();
+        this.header = new ManilaHeader();
+        this.contentPanel = new Panel();
+        this.noteTextBox = new TextBox();
+        this.secondTextBox = new TextBox();
+        this.inputPanel = new InputPanel(this.components);
+        this.contentPanel.SuspendLayout();
+        this.SuspendLayout();
+        // 
+        // mainMenu
+        // 
+        this.mainMenu.MenuItems.Add(this.menuItem1);
+        this.mainMenu.MenuItems.Add(this.menuItem2);
+        // 
+        // menuItem1
+        // 
+        this.menuItem1.Text = StringResources.LookupString(346410359);
+        this.menuItem1.Click += new EventHandler(this.OnOkClick);
+        // 
+        // menuItem2
+        // 
+        this.menuItem2.Text = StringResources.LookupString(346410248);
+        this.menuItem2.Click += new EventHandler(this.OnCancelClick);
+        // 
+        // header
+        // 
+        this.header.Dock = DockStyle.Top;
+        this.header.Location = new Point(0, 0);
+        this.header.Name = StringResources.LookupString(346410869);
+        this.header.Size = new Size(480, 47);
+        // 
+        // contentPanel
+        // 
+        this.contentPanel.Controls.Add(this.noteTextBox);
+        this.contentPanel.Controls.Add(this.secondTextBox);
+        this.contentPanel.Dock = DockStyle.Fill;
+        this.contentPanel.Location = new Point(0, 47);
+        this.contentPanel.Name = StringResources.LookupString(346410369);
+        this.contentPanel.Size = new Size(480, 541);
+        // 
+        // noteTextBox
+        // 
+        this.noteTextBox.Dock = DockStyle.Fill;
+        this.noteTextBox.Multiline = true;
+        this.noteTextBox.Name = StringResources.LookupString(346410722);
+        this.noteTextBox.ScrollBars = ScrollBars.Vertical;
+        this.noteTextBox.TabIndex = 0;
+        // 
+        // secondTextBox
+        // 
+        this.secondTextBox.Location = new Point(405, 287);
+        this.secondTextBox.Name = StringResources.LookupString(346410390);
+        this.secondTextBox.Size = new Size(24, 41);
+        this.secondTextBox.TabIndex = 1;
+        // 
+        // inputPanel
+        // 
+        this.inputPanel.Enabled = true;
+        // 
+        // NoteEditorForm
+        // 
+        this.AutoScaleDimensions = new SizeF(192F, 192F);
+        this.AutoScaleMode = AutoScaleMode.Dpi;
+        this.ClientSize = new Size(480, 588);
+        this.Controls.Add(this.contentPanel);
+        this.Controls.Add(this.header);
+        this.Location = new Point(0, 0);
+        this.Menu = this.mainMenu;
+        this.WindowState = FormWindowState.Maximized;
+        this.contentPanel.ResumeLayout(false);
+        this.ResumeLayout(false);
     }
 }

@@ -55,6 +55,8 @@ public sealed class TaskEditForm : Form
         this.dueDatePicker.Value = DateTime.Now;
         this.SetCategories(string.Empty);
         this.isNew = true;
+        // Joins the date pickers, as LoadTask does for an opened task.
+        this.isLoading = true;
     }
 
     public TaskEditForm(ItemId itemId)
@@ -125,8 +127,8 @@ public sealed class TaskEditForm : Form
         // values read next are up to date.
         this.FocusNotes();
         System.Windows.Forms.Application.DoEvents();
-        // Every other case, including an unchanged task or a declined confirmation, falls to the
-        // else branch.
+        // An existing task is updated only when it changed and the update is confirmed; only a new
+        // task is added.
         if (!this.isNew && this.HasChanges() && TaskEditForm.ConfirmUpdate())
         {
             this.SaveTask(this.task);
@@ -139,7 +141,7 @@ public sealed class TaskEditForm : Form
                 ManilaMessageBoxHelper.MessageBoxShow("Can not update.", "Error", "OK");
             }
         }
-        else
+        else if (this.isNew)
         {
             Task task = new Task();
             this.SaveTask(task);
@@ -238,20 +240,20 @@ public sealed class TaskEditForm : Form
     }
 
     /// <summary>
-    /// Maps the button text to an Importance value by fixed strings; any text other than the two
-    /// listed, including "High" from the picker, falls to the final return.
+    /// Maps the button text to an Importance value by fixed strings; any other text, such as
+    /// "Normal" or the new task's "Important", is Normal.
     /// </summary>
     public Importance GetImportance()
     {
         if (this.importanceButton.Text == "High")
         {
+            return Importance.High;
+        }
+        if (this.importanceButton.Text == "Low")
+        {
             return Importance.Low;
         }
-        if (this.importanceButton.Text == "Important")
-        {
-            return Importance.Normal;
-        }
-        return Importance.High;
+        return Importance.Normal;
     }
 
     public string GetCategories()
