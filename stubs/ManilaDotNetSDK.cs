@@ -107,8 +107,9 @@ namespace MichyPrima.ManilaDotNetSDK
             using (Font main = new Font(FontFamily.GenericSansSerif, 11F))
             using (Font secondary = new Font(FontFamily.GenericSansSerif, 8F))
             {
-                Surface.DrawString(this.MainText, main, Brushes.Black, ItemRectangle.X + 45, ItemRectangle.Y + 10);
-                Surface.DrawString(this.SecondaryText, secondary, Brushes.DimGray, ItemRectangle.X + 45, ItemRectangle.Y + 42);
+                float width = ItemRectangle.Width - KListControl.ButtonWidth - 45;
+                Surface.DrawString(this.MainText, main, Brushes.Black, new RectangleF(ItemRectangle.X + 45, ItemRectangle.Y + 10, width, 30));
+                Surface.DrawString(this.SecondaryText, secondary, Brushes.DimGray, new RectangleF(ItemRectangle.X + 45, ItemRectangle.Y + 42, width, 20));
             }
             if (this.ShowSeparator)
                 using (Pen separator = new Pen(this.SeparatorColor))
@@ -216,9 +217,9 @@ namespace MichyPrima.ManilaDotNetSDK
 
         public new event CheckStateChangedEventHandler CheckStateChanged;
 
-        protected override void OnCheckStateChanged(EventArgs e)
+        protected override void OnCheckedChanged(EventArgs e)
         {
-            base.OnCheckStateChanged(e);
+            base.OnCheckedChanged(e);
             if (this.CheckStateChanged != null)
                 this.CheckStateChanged(this.Checked);
         }

@@ -11,8 +11,11 @@ using Microsoft.WindowsMobile.PocketOutlook;
 /// </summary>
 static class App
 {
+    private static EventHandler pending;
+
     public static MainForm Start(Action<TodoITems.Settings> settings, params Task[] tasks)
     {
+        Application.Idle -= pending;
         File.Delete(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Tasks.xml"));
         File.Delete(Path.Combine(AppState.appDirectory, "Settings.xml"));
         TaskCollection store = new OutlookSession().Tasks.Items;
@@ -80,6 +83,7 @@ static class App
             act(found);
         };
         Application.Idle += idle;
+        pending = idle;
     }
 
     /// <summary>Presses the button with the given word on the next message box.</summary>
