@@ -38,25 +38,19 @@ namespace MichyPrima.ManilaDotNetSDK
             this.ResizeRedraw = true;
         }
 
+        /// <summary>Adds a row whose YIndex is already set; the scroll range grows to hold it.</summary>
         public void AddItem(IKListItem item)
         {
             this.items.Add(item);
-            this.Relayout();
+            this.AutoScrollMinSize = new Size(0, Math.Max(this.AutoScrollMinSize.Height, (item.YIndex + 1) * ItemHeight));
+            this.Invalidate();
         }
 
         public void Clear()
         {
             this.items.Clear();
             this.SelectedItem = null;
-            this.Relayout();
-        }
-
-        private void Relayout()
-        {
-            int rows = 0;
-            foreach (IKListItem item in this.items)
-                rows = Math.Max(rows, item.YIndex + 1);
-            this.AutoScrollMinSize = new Size(0, rows * ItemHeight);
+            this.AutoScrollMinSize = Size.Empty;
             this.Invalidate();
         }
 
