@@ -295,13 +295,13 @@ public sealed class TaskEditForm : Form
     private void OnDateValueChanged(object sender, EventArgs e)
     {
         this.FocusNotes();
-        if (!this.isLoading)
+        // The start date picker only moves the focus; it leaves the reminder alone.
+        if (!this.isLoading || sender == this.startDatePicker)
         {
             return;
         }
         this.isLoading = false;
-        // Both reminder pickers take the value of whichever picker fired, including the start date
-        // picker.
+        // Both reminder pickers take the value of whichever reminder picker fired.
         this.reminderDatePicker.Value = (this.reminderTimePicker.Value = ((DateTimePicker)sender).Value);
         this.isLoading = true;
     }

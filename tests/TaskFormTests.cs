@@ -43,14 +43,20 @@ public class TaskFormTests
     [Fact]
     public void ConfirmedChangesUpdateTheOpenedTask()
     {
-        using (App.Start(null, App.NewTask("a"), App.NewTask("b")))
+        Task reminded = App.NewTask("a");
+        reminded.ReminderSet = true;
+        reminded.ReminderTime = DateTime.Today.AddDays(3).AddHours(9.5);
+        using (App.Start(null, reminded, App.NewTask("b")))
         {
             TaskEditForm editor = Open(AppState.taskCollection.First().ItemId);
             Assert.Equal("a", Control<ManilaNewTextBox>(editor, "subjectTextBox").Text);
             Control<ManilaNewTextBox>(editor, "subjectTextBox").Text = "a2";
+            Control<DateTimePicker>(editor, "startDatePicker").Value = DateTime.Today.AddDays(1);
             App.Answer("Yes");
             App.Click(editor, "okMenuItem");
             Assert.Equal(new[] { "a2", "b" }, App.Stored().Select(task => task.Subject));
+            Assert.Equal(DateTime.Today.AddDays(1), App.Stored().First().StartDate);
+            Assert.Equal(reminded.ReminderTime, App.Stored().First().ReminderTime);
         }
     }
 
