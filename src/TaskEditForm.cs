@@ -276,9 +276,9 @@ public sealed class TaskEditForm : Form
     private void OnCategoryClick(object sender, System.EventArgs e)
     {
         this.FocusNotes();
-        TaskPickerForm picker = new TaskPickerForm(this.GetCategories());
+        CategoryPickerForm picker = new CategoryPickerForm(this.GetCategories());
         picker.ShowDialog();
-        this.SetCategories(TaskPickerForm.CurrentCategory);
+        this.SetCategories(CategoryPickerForm.CurrentCategory);
     }
 
     private void OnReminderCheckStateChanged(bool isChecked)
@@ -322,9 +322,9 @@ public sealed class TaskEditForm : Form
     private void OnImportanceClick(object sender, EventArgs e)
     {
         this.FocusNotes();
-        CategoryPickerForm picker = new CategoryPickerForm("Select Importance", this.importanceButton.Text, TaskEditForm.GetEnumNames(typeof(Importance)));
+        ChoicePickerForm picker = new ChoicePickerForm("Select Importance", this.importanceButton.Text, TaskEditForm.GetEnumNames(typeof(Importance)));
         picker.ShowDialog();
-        this.importanceButton.Text = CategoryPickerForm.SelectedCategory;
+        this.importanceButton.Text = ChoicePickerForm.SelectedChoice;
     }
 
     public static string[] GetEnumNames(Type enumType)

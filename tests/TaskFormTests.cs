@@ -87,11 +87,11 @@ public class TaskFormTests
         using (App.Start(null))
         {
             TaskEditForm editor = Open(null);
-            App.OnDialog<CategoryPickerForm>(picker =>
+            App.OnDialog<ChoicePickerForm>(picker =>
             {
-                Assert.Equal(new[] { "Low", "Normal", "High" }, App.Rows(App.Get<KListControl>(picker, "CategoryListPanel")).Cast<CategoryItem>().Select(row => row.MainText));
-                App.Tap(App.Get<KListControl>(picker, "CategoryListPanel"), 2, true);
-                App.Click(picker, "menuItem1");
+                Assert.Equal(new[] { "Low", "Normal", "High" }, App.Rows(App.Get<KListControl>(picker, "ChoiceList")).Cast<ChoiceItem>().Select(row => row.MainText));
+                App.Tap(App.Get<KListControl>(picker, "ChoiceList"), 2, true);
+                App.Click(picker, "okMenuItem");
             });
             Control<ManilaButton>(editor, "importanceButton").PerformClick();
             Assert.Equal("High", Control<ManilaButton>(editor, "importanceButton").Text);
@@ -108,22 +108,22 @@ public class TaskFormTests
         {
             TaskEditForm editor = Open(task.ItemId);
             ManilaButton category = Control<ManilaButton>(editor, "categoryButton");
-            App.OnDialog<TaskPickerForm>(picker =>
+            App.OnDialog<CategoryPickerForm>(picker =>
             {
-                TaskItem[] rows = App.Rows(App.Get<KListControl>(picker, "TaskSelectList")).Cast<TaskItem>().ToArray();
+                CategoryItem[] rows = App.Rows(App.Get<KListControl>(picker, "CategoryList")).Cast<CategoryItem>().ToArray();
                 Assert.Equal(new[] { "Work", "Home" }, rows.Select(row => row.MainText));
                 Assert.Equal(new[] { true, false }, rows.Select(row => row.Checked));
-                App.Tap(App.Get<KListControl>(picker, "TaskSelectList"), 1, true);
-                App.Click(picker, "MenuItem1");
+                App.Tap(App.Get<KListControl>(picker, "CategoryList"), 1, true);
+                App.Click(picker, "OkMenuItem");
             });
             category.PerformClick();
             Assert.Equal("Home", category.Text);
 
-            App.OnDialog<TaskPickerForm>(picker => { picker.searchBox.Text = "Travel"; App.Click(picker, "MenuItem2"); });
+            App.OnDialog<CategoryPickerForm>(picker => { picker.categoryTextBox.Text = "Travel"; App.Click(picker, "CancelMenuItem"); });
             category.PerformClick();
             Assert.Equal("Home", category.Text);
 
-            App.OnDialog<TaskPickerForm>(picker => { picker.searchBox.Text = "Travel"; App.Click(picker, "MenuItem1"); });
+            App.OnDialog<CategoryPickerForm>(picker => { picker.categoryTextBox.Text = "Travel"; App.Click(picker, "OkMenuItem"); });
             category.PerformClick();
             Assert.Equal("Travel", category.Text);
 

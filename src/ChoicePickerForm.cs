@@ -6,76 +6,75 @@ using System.Windows.Forms;
 using MichyPrima.ManilaDotNetSDK;
 
 /// <summary>
-/// Single-choice category picker; the result is left in the static SelectedCategory after the form
-/// closes.
+/// Single-choice picker; the result is left in the static SelectedChoice after the form closes.
 /// </summary>
-public sealed class CategoryPickerForm : Form
+public sealed class ChoicePickerForm : Form
 {
     /// <summary>
-    /// Static so CategoryItem can reach its siblings; each new form replaces the list.
+    /// Static so ChoiceItem can reach its siblings; each new form replaces the list.
     /// </summary>
-    public static List<CategoryItem> CategoryItems;
+    public static List<ChoiceItem> ChoiceItems;
 
-    public static string SelectedCategory;
+    public static string SelectedChoice;
 
     int YCount = 0;
 
     private System.ComponentModel.IContainer components;
     private MainMenu mainMenu1;
-    private KListControl CategoryListPanel;
+    private KListControl ChoiceList;
     private ManilaHeader ManilaHeader1;
-    private MenuItem menuItem1;
-    private MenuItem menuItem2;
+    private MenuItem okMenuItem;
+    private MenuItem cancelMenuItem;
 
-    public CategoryPickerForm(string Title, String PreSelectedString, IEnumerable<string> CategoryList)
+    public ChoicePickerForm(string Title, String PreSelectedString, IEnumerable<string> Choices)
     {
-        CategoryItems = new List<CategoryItem>();
-        // Preset so Cancel leaves the caller's category unchanged.
-        SelectedCategory = PreSelectedString;
+        ChoiceItems = new List<ChoiceItem>();
+        // Preset so Cancel leaves the caller's choice unchanged.
+        SelectedChoice = PreSelectedString;
         InitializeComponent();
 
         ManilaHeader1.Text = Title;
 
-        foreach (string Category in CategoryList)
+        foreach (string Choice in Choices)
         {
-            AddCategory(Category);
+            AddChoice(Choice);
             
         }
     }
 
-    private void AddCategory(string CategoryName)
+    private void AddChoice(string Choice)
     {
-        CategoryItem ListItem = new CategoryItem();
+        ChoiceItem ListItem = new ChoiceItem();
         // Rows are numbered in insertion order.
         ListItem.YIndex = YCount++;
-        CategoryListPanel.AddItem(ListItem);
+        ChoiceList.AddItem(ListItem);
         ListItem.ShowSeparator = true;
         ListItem.SeparatorColor = Color.White;
         // Only an exact, case-sensitive match is prechecked.
-        ListItem.Checked = (CategoryName == SelectedCategory);
-        ListItem.MainText = CategoryName;
+        ListItem.Checked = (Choice == SelectedChoice);
+        ListItem.MainText = Choice;
         ListItem.SecondaryText = string.Empty;
 
-        CategoryItems.Add(ListItem);
+        ChoiceItems.Add(ListItem);
     }
 
     /// <summary>
     /// OK: takes the checked row; if several are checked the last one wins, if none the preset
     /// stays.
     /// </summary>
-    private void menuItem1_Click(object sender, EventArgs e)
+    private void okMenuItem_Click(object sender, EventArgs e)
     {
-        foreach(CategoryItem item in CategoryItems)
+        foreach(ChoiceItem item in ChoiceItems)
         {
             if (item.Checked)
             {
-                SelectedCategory = item.MainText;
+                SelectedChoice = item.MainText;
             }
         }
         this.Close();
     }
 
-    private void menuItem2_Click(object sender, EventArgs e)
+    private void cancelMenuItem_Click(object sender, EventArgs e)
     {
         this.Close();
     }
@@ -92,24 +91,24 @@ public sealed class CategoryPickerForm : Form
     private void InitializeComponent()
     {
         this.mainMenu1 = new MainMenu();
-        this.CategoryListPanel = new KListControl();
+        this.ChoiceList = new KListControl();
         this.ManilaHeader1 = new ManilaHeader();
-        this.menuItem1 = new MenuItem();
-        this.menuItem2 = new MenuItem();
+        this.okMenuItem = new MenuItem();
+        this.cancelMenuItem = new MenuItem();
         this.SuspendLayout();
         // 
         // mainMenu1
         // 
-        this.mainMenu1.MenuItems.Add(this.menuItem1);
-        this.mainMenu1.MenuItems.Add(this.menuItem2);
+        this.mainMenu1.MenuItems.Add(this.okMenuItem);
+        this.mainMenu1.MenuItems.Add(this.cancelMenuItem);
         // 
-        // CategoryListPanel
+        // ChoiceList
         // 
-        this.CategoryListPanel.Dock = DockStyle.Fill;
-        this.CategoryListPanel.Location = new Point(0, 85);
-        this.CategoryListPanel.Name = StringResources.LookupString(346410269);
-        this.CategoryListPanel.Size = new Size(480, 503);
-        this.CategoryListPanel.TabIndex = 2;
+        this.ChoiceList.Dock = DockStyle.Fill;
+        this.ChoiceList.Location = new Point(0, 85);
+        this.ChoiceList.Name = StringResources.LookupString(346410269);
+        this.ChoiceList.Size = new Size(480, 503);
+        this.ChoiceList.TabIndex = 2;
         // 
         // ManilaHeader1
         // 
@@ -118,23 +117,23 @@ public sealed class CategoryPickerForm : Form
         this.ManilaHeader1.Name = StringResources.LookupString(346410281);
         this.ManilaHeader1.Size = new Size(480, 85);
         // 
-        // menuItem1
+        // okMenuItem
         // 
-        this.menuItem1.Text = StringResources.LookupString(346410359);
-        this.menuItem1.Click += new EventHandler(this.menuItem1_Click);
+        this.okMenuItem.Text = StringResources.LookupString(346410359);
+        this.okMenuItem.Click += new EventHandler(this.okMenuItem_Click);
         // 
-        // menuItem2
+        // cancelMenuItem
         // 
-        this.menuItem2.Text = StringResources.LookupString(346410248);
-        this.menuItem2.Click += new EventHandler(this.menuItem2_Click);
+        this.cancelMenuItem.Text = StringResources.LookupString(346410248);
+        this.cancelMenuItem.Click += new EventHandler(this.cancelMenuItem_Click);
         // 
-        // CategoryPickerForm
+        // ChoicePickerForm
         // 
         this.AutoScaleDimensions = new SizeF(192F, 192F);
         this.AutoScaleMode = AutoScaleMode.Dpi;
         this.AutoScroll = true;
         this.ClientSize = new Size(480, 588);
-        this.Controls.Add(this.CategoryListPanel);
+        this.Controls.Add(this.ChoiceList);
         this.Controls.Add(this.ManilaHeader1);
         this.Location = new Point(0, 0);
         this.Menu = this.mainMenu1;
@@ -146,10 +145,10 @@ public sealed class CategoryPickerForm : Form
 
 }
 
-public sealed class CategoryItem : ManilaPanelCheckBoxItem, KListControl.IKListItem
+public sealed class ChoiceItem : ManilaPanelCheckBoxItem, KListControl.IKListItem
 {
 
-    public CategoryItem()
+    public ChoiceItem()
     { }
 
     /// <summary>
@@ -159,7 +158,7 @@ public sealed class CategoryItem : ManilaPanelCheckBoxItem, KListControl.IKListI
     {
         base.OnMouseUp(X, Y, InsideButtonBoundary);
 
-        foreach (CategoryItem item in CategoryPickerForm.CategoryItems)
+        foreach (ChoiceItem item in ChoicePickerForm.ChoiceItems)
         {
             if (item != this && base.Checked == true)
             {

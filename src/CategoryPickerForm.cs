@@ -9,21 +9,21 @@ using MichyPrima.ManilaDotNetSDK;
 /// <summary>
 /// Category chooser that also accepts typed text for a new category.
 /// </summary>
-public sealed class TaskPickerForm : Form
+public sealed class CategoryPickerForm : Form
 {
     private System.ComponentModel.IContainer components;
     private MainMenu MainMenu1;
-    private MenuItem MenuItem1;
-    private MenuItem MenuItem2;
+    private MenuItem OkMenuItem;
+    private MenuItem CancelMenuItem;
     private OpenFileDialog OpenFileDialog1;
-    private KListControl TaskSelectList;
+    private KListControl CategoryList;
     private ManilaHeader HeaderText;
     private Panel CategoryPanel;
     private Label BottomLabel;
     private Label TopLabel;
-    public ManilaNewTextBox searchBox;
+    public ManilaNewTextBox categoryTextBox;
     private Microsoft.WindowsCE.Forms.InputPanel InputPanel1;
-    private TextBox TitleLabel;
+    private TextBox FocusTextBox;
 
     /// <summary>
     /// Static so the choice survives the form's close; callers read it afterwards.
@@ -31,14 +31,14 @@ public sealed class TaskPickerForm : Form
     public static string CurrentCategory;
 
     /// <summary>
-    /// Static list used by TaskItem to uncheck siblings.
+    /// Static list used by CategoryItem to uncheck siblings.
     /// </summary>
-    public static List<TaskItem> TaskItems;
+    public static List<CategoryItem> CategoryItems;
 
     private int YCount;
 
 
-    public TaskPickerForm(string PreSelectedCategory)
+    public CategoryPickerForm(string PreSelectedCategory)
     {
         CurrentCategory = PreSelectedCategory;
         InitializeComponent();
@@ -57,14 +57,14 @@ public sealed class TaskPickerForm : Form
     {
         this.components = new System.ComponentModel.Container();
         this.MainMenu1 = new MainMenu();
-        this.MenuItem1 = new MenuItem();
-        this.MenuItem2 = new MenuItem();
+        this.OkMenuItem = new MenuItem();
+        this.CancelMenuItem = new MenuItem();
         this.OpenFileDialog1 = new OpenFileDialog();
-        this.TaskSelectList = new KListControl();
+        this.CategoryList = new KListControl();
         this.HeaderText = new ManilaHeader();
         this.CategoryPanel = new Panel();
-        this.TitleLabel = new TextBox();
-        this.searchBox = new ManilaNewTextBox();
+        this.FocusTextBox = new TextBox();
+        this.categoryTextBox = new ManilaNewTextBox();
         this.BottomLabel = new Label();
         this.TopLabel = new Label();
         this.InputPanel1 = new Microsoft.WindowsCE.Forms.InputPanel(this.components);
@@ -73,30 +73,30 @@ public sealed class TaskPickerForm : Form
         // 
         // MainMenu1
         // 
-        this.MainMenu1.MenuItems.Add(this.MenuItem1);
-        this.MainMenu1.MenuItems.Add(this.MenuItem2);
+        this.MainMenu1.MenuItems.Add(this.OkMenuItem);
+        this.MainMenu1.MenuItems.Add(this.CancelMenuItem);
         // 
-        // MenuItem1
+        // OkMenuItem
         // 
-        this.MenuItem1.Text = StringResources.LookupString(346410359);
-        this.MenuItem1.Click += new EventHandler(this.MenuItem1_Click);
+        this.OkMenuItem.Text = StringResources.LookupString(346410359);
+        this.OkMenuItem.Click += new EventHandler(this.OkMenuItem_Click);
         // 
-        // MenuItem2
+        // CancelMenuItem
         // 
-        this.MenuItem2.Text = StringResources.LookupString(346410248);
-        this.MenuItem2.Click += new EventHandler(this.MenuItem2_Click);
+        this.CancelMenuItem.Text = StringResources.LookupString(346410248);
+        this.CancelMenuItem.Click += new EventHandler(this.CancelMenuItem_Click);
         // 
         // OpenFileDialog1
         // 
         this.OpenFileDialog1.FileName = StringResources.LookupString(346409709);
         // 
-        // TaskSelectList
+        // CategoryList
         // 
-        this.TaskSelectList.Dock = DockStyle.Fill;
-        this.TaskSelectList.Location = new Point(0, 252);
-        this.TaskSelectList.Name = StringResources.LookupString(346410269);
-        this.TaskSelectList.Size = new Size(480, 336);
-        this.TaskSelectList.TabIndex = 0;
+        this.CategoryList.Dock = DockStyle.Fill;
+        this.CategoryList.Location = new Point(0, 252);
+        this.CategoryList.Name = StringResources.LookupString(346410269);
+        this.CategoryList.Size = new Size(480, 336);
+        this.CategoryList.TabIndex = 0;
         // 
         // HeaderText
         // 
@@ -108,7 +108,7 @@ public sealed class TaskPickerForm : Form
         // CategoryPanel
         // 
         this.CategoryPanel.BackColor = Color.Gainsboro;
-        this.CategoryPanel.Controls.Add(this.searchBox);
+        this.CategoryPanel.Controls.Add(this.categoryTextBox);
         this.CategoryPanel.Controls.Add(this.BottomLabel);
         this.CategoryPanel.Controls.Add(this.TopLabel);
         this.CategoryPanel.Dock = DockStyle.Top;
@@ -116,22 +116,22 @@ public sealed class TaskPickerForm : Form
         this.CategoryPanel.Name = StringResources.LookupString(346410369);
         this.CategoryPanel.Size = new Size(480, 110);
         // 
-        // TitleLabel
+        // FocusTextBox
         // 
-        this.TitleLabel.Location = new Point(252, 305);
-        this.TitleLabel.Name = StringResources.LookupString(346410390);
-        this.TitleLabel.Size = new Size(200, 41);
-        this.TitleLabel.TabIndex = 6;
-        this.TitleLabel.Visible = false;
-        this.TitleLabel.GotFocus += new EventHandler(this.TitleLabel_GotFocus);
+        this.FocusTextBox.Location = new Point(252, 305);
+        this.FocusTextBox.Name = StringResources.LookupString(346410390);
+        this.FocusTextBox.Size = new Size(200, 41);
+        this.FocusTextBox.TabIndex = 6;
+        this.FocusTextBox.Visible = false;
+        this.FocusTextBox.GotFocus += new EventHandler(this.FocusTextBox_GotFocus);
         // 
-        // searchBox
+        // categoryTextBox
         // 
-        this.searchBox.Dock = DockStyle.Fill;
-        this.searchBox.Location = new Point(0, 30);
-        this.searchBox.Name = StringResources.LookupString(346409723);
-        this.searchBox.Size = new Size(480, 50);
-        this.searchBox.TabIndex = 3;
+        this.categoryTextBox.Dock = DockStyle.Fill;
+        this.categoryTextBox.Location = new Point(0, 30);
+        this.categoryTextBox.Name = StringResources.LookupString(346409723);
+        this.categoryTextBox.Size = new Size(480, 50);
+        this.categoryTextBox.TabIndex = 3;
         // 
         // BottomLabel
         // 
@@ -155,14 +155,14 @@ public sealed class TaskPickerForm : Form
         // 
         this.InputPanel1.EnabledChanged += new EventHandler(this.InputPanel1_EnabledChanged);
         // 
-        // TaskPickerForm
+        // CategoryPickerForm
         // 
         this.AutoScaleDimensions = new SizeF(192F, 192F);
         this.AutoScaleMode = AutoScaleMode.Dpi;
         this.AutoScroll = true;
         this.ClientSize = new Size(480, 588);
-        this.Controls.Add(this.TitleLabel);
-        this.Controls.Add(this.TaskSelectList);
+        this.Controls.Add(this.FocusTextBox);
+        this.Controls.Add(this.CategoryList);
         this.Controls.Add(this.CategoryPanel);
         this.Controls.Add(this.HeaderText);
         this.Location = new Point(0, 0);
@@ -170,23 +170,23 @@ public sealed class TaskPickerForm : Form
         this.Name = StringResources.LookupString(346409647);
         this.Text = StringResources.LookupString(346409647);
         this.WindowState = FormWindowState.Maximized;
-        this.Load += new EventHandler(this.TaskPickerForm_Load);
+        this.Load += new EventHandler(this.CategoryPickerForm_Load);
         this.CategoryPanel.ResumeLayout(false);
         this.ResumeLayout(false);
     }
 
-    private void TaskPickerForm_Load(object sender, EventArgs e)
+    private void CategoryPickerForm_Load(object sender, EventArgs e)
     {
         // Kept on top so the picker is not hidden behind other windows.
         this.TopMost = true;
-        TaskItems = new List<TaskItem>();
+        CategoryItems = new List<CategoryItem>();
         HeaderText.Text = StringResources.LookupString(346409652);
-        TaskSelectList.BackColor = Color.LightGray;
+        CategoryList.BackColor = Color.LightGray;
 
-        searchBox.TextChanged += new ManilaNewTextBox.TextChangedEventHandler(CategoryTextbox_TextChanged);
+        categoryTextBox.TextChanged += new ManilaNewTextBox.TextChangedEventHandler(CategoryTextbox_TextChanged);
         // Both focus and tap open the soft keyboard.
-        searchBox.TextBox1.GotFocus += new EventHandler(TextBox1_Click);
-        searchBox.TextBox1.Click += new EventHandler(TextBox1_Click);
+        categoryTextBox.TextBox1.GotFocus += new EventHandler(TextBox1_Click);
+        categoryTextBox.TextBox1.Click += new EventHandler(TextBox1_Click);
         
 
         Dictionary<string, List<Microsoft.WindowsMobile.PocketOutlook.Task>> CategorizedTasks = TaskQueries.GroupByCategory();
@@ -208,9 +208,9 @@ public sealed class TaskPickerForm : Form
     /// </summary>
     private void CategoryTextbox_TextChanged(object sender, EventArgs e)
     {
-        if (searchBox.Text != string.Empty)
+        if (categoryTextBox.Text != string.Empty)
         {
-            foreach (TaskItem Item in TaskItems)
+            foreach (CategoryItem Item in CategoryItems)
             {
                 Item.Checked = false;
             }
@@ -220,9 +220,9 @@ public sealed class TaskPickerForm : Form
 
     private void PopulateStringList(string Item)
     {                
-        TaskItem ListItem = new TaskItem();
+        CategoryItem ListItem = new CategoryItem();
         ListItem.YIndex = YCount++;
-        TaskSelectList.AddItem(ListItem);
+        CategoryList.AddItem(ListItem);
         ListItem.inputPanel = InputPanel1;
         ListItem.ShowSeparator = true;
         ListItem.SeparatorColor = Color.White;
@@ -233,25 +233,25 @@ public sealed class TaskPickerForm : Form
         if (Item == CurrentCategory)
             ListItem.Checked = true;
 
-        TaskItems.Add(ListItem);
+        CategoryItems.Add(ListItem);
         // Set after the row is added to the list; OnMouseUp needs it to clear the text.
-        ListItem.searchBox = searchBox;
+        ListItem.categoryTextBox = categoryTextBox;
 
     }
 
     /// <summary>
     /// Typed text takes priority over a checked row; with neither, the category becomes empty.
     /// </summary>
-    private void MenuItem1_Click(object sender, EventArgs e)
+    private void OkMenuItem_Click(object sender, EventArgs e)
     {
-        if (searchBox.Text != string.Empty)
+        if (categoryTextBox.Text != string.Empty)
         {
-            CurrentCategory = searchBox.Text;
+            CurrentCategory = categoryTextBox.Text;
         }
         else
         {
             bool ItemFound = false;
-            foreach (TaskItem Item in TaskItems)
+            foreach (CategoryItem Item in CategoryItems)
             {
                 if (Item.Checked == true)
                 {
@@ -270,10 +270,10 @@ public sealed class TaskPickerForm : Form
         
     }
 
-    private void MenuItem2_Click(object sender, EventArgs e)
+    private void CancelMenuItem_Click(object sender, EventArgs e)
     {
         // Moving focus to the hidden box lets the keyboard close before the form does.
-        TitleLabel.Focus();
+        FocusTextBox.Focus();
         InputPanel1.Enabled = false;
         CloseForm();
     }
@@ -290,14 +290,14 @@ public sealed class TaskPickerForm : Form
     {
         if (InputPanel1.Enabled == false)
         {
-            TitleLabel.Focus();  // if you want the textbox to lose focus when the InputPanel closes
+            FocusTextBox.Focus();  // if you want the textbox to lose focus when the InputPanel closes
         }
     }
 
     /// <summary>
     /// The hidden box exists only to take focus, so getting it always closes the keyboard.
     /// </summary>
-    private void TitleLabel_GotFocus(object sender, EventArgs e)
+    private void FocusTextBox_GotFocus(object sender, EventArgs e)
     {
         InputPanel1.Enabled = false;
     }
@@ -309,19 +309,19 @@ public sealed class TaskPickerForm : Form
 /// <summary>
 /// Category row that keeps one-choice behaviour and clears typed text when tapped.
 /// </summary>
-public sealed class TaskItem : ManilaPanelCheckBoxItem, KListControl.IKListItem
+public sealed class CategoryItem : ManilaPanelCheckBoxItem, KListControl.IKListItem
 {
-    public ManilaNewTextBox searchBox;
+    public ManilaNewTextBox categoryTextBox;
     public Microsoft.WindowsCE.Forms.InputPanel inputPanel;
     
-    public TaskItem()
+    public CategoryItem()
     { }
 
     public new void OnMouseUp(Int32 X, Int32 Y, Boolean InsideButtonBoundary)
     {
         base.OnMouseUp(X, Y, InsideButtonBoundary);
         
-        foreach (TaskItem Item in TaskPickerForm.TaskItems)
+        foreach (CategoryItem Item in CategoryPickerForm.CategoryItems)
         {
             if (Item != this && this.Checked == true)
             {
@@ -330,7 +330,7 @@ public sealed class TaskItem : ManilaPanelCheckBoxItem, KListControl.IKListItem
         }
 
         // Tapping a row drops any typed category so the list choice wins on OK.
-        searchBox.Text = string.Empty;
+        categoryTextBox.Text = string.Empty;
     }
     
 }
