@@ -19,7 +19,7 @@ public sealed class TaskEditForm : Form
     /// Used as a re-entrancy guard: OnDateValueChanged acts only while it is true and clears it
     /// around its own writes so those writes do not loop.
     /// </summary>
-    public bool isLoading;
+    public bool syncReminderPickers;
 
     private IContainer components;
     private ManilaHeader header;
@@ -56,7 +56,7 @@ public sealed class TaskEditForm : Form
         this.SetCategories(string.Empty);
         this.isNew = true;
         // Joins the date pickers, as LoadTask does for an opened task.
-        this.isLoading = true;
+        this.syncReminderPickers = true;
     }
 
     public TaskEditForm(ItemId itemId)
@@ -113,7 +113,7 @@ public sealed class TaskEditForm : Form
         this.categoryButton.Dispose();
         this.subjectTextBox.Dispose();
         this.inputPanel.Enabled = false;
-        base.Close();
+        this.Close();
     }
 
     private void OnCancelClick(object sender, EventArgs e)
@@ -176,7 +176,7 @@ public sealed class TaskEditForm : Form
             this.reminderDatePicker.Visible = (this.reminderTimePicker.Visible = true);
         }
         // Set last so the assignments above do not trigger the date-syncing handler.
-        this.isLoading = true;
+        this.syncReminderPickers = true;
     }
 
     private void SaveTask(Task target)
@@ -259,7 +259,7 @@ public sealed class TaskEditForm : Form
     public string GetCategories()
     {
         // The placeholder text stands for no category, so it maps to an empty string.
-        if (!(this.categoryButton.Text == "Select Category"))
+        if (this.categoryButton.Text != "Select Category")
         {
             return this.categoryButton.Text;
         }
@@ -296,14 +296,14 @@ public sealed class TaskEditForm : Form
     {
         this.FocusNotes();
         // The start date picker only moves the focus; it leaves the reminder alone.
-        if (!this.isLoading || sender == this.startDatePicker)
+        if (!this.syncReminderPickers || sender == this.startDatePicker)
         {
             return;
         }
-        this.isLoading = false;
+        this.syncReminderPickers = false;
         // Both reminder pickers take the value of whichever reminder picker fired.
         this.reminderDatePicker.Value = (this.reminderTimePicker.Value = ((DateTimePicker)sender).Value);
-        this.isLoading = true;
+        this.syncReminderPickers = true;
     }
 
     private void OnNotesGotFocus(object sender, EventArgs e)
@@ -330,7 +330,7 @@ public sealed class TaskEditForm : Form
     public static string[] GetEnumNames(Type enumType)
     {
         // Rejects anything whose direct base type is not System.Enum.
-        if (enumType.BaseType != Type.GetType("System.Enum"))
+        if (enumType.BaseType != typeof(Enum))
         {
             throw new ArgumentException("Invalid enum.");
         }
@@ -385,7 +385,7 @@ public sealed class TaskEditForm : Form
         this.reminderLabel = new Label();
         this.focusTextBox = new TextBox();
         this.contentPanel.SuspendLayout();
-        base.SuspendLayout();
+        this.SuspendLayout();
         this.header.Dock = DockStyle.Top;
         this.header.Location = new Point(0, 0);
         this.header.Name = StringResources.LookupString(346410869);
@@ -522,20 +522,20 @@ public sealed class TaskEditForm : Form
         this.focusTextBox.Name = StringResources.LookupString(346410390);
         this.focusTextBox.Size = new Size(24, 41);
         this.focusTextBox.TabIndex = 0;
-        base.AutoScaleDimensions = new SizeF(192F, 192F);
-        base.AutoScaleMode = AutoScaleMode.Dpi;
+        this.AutoScaleDimensions = new SizeF(192F, 192F);
+        this.AutoScaleMode = AutoScaleMode.Dpi;
         this.AutoScroll = true;
         this.BackColor = Color.LightGray;
-        base.ClientSize = new Size(480, 588);
-        base.ControlBox = false;
-        base.Controls.Add(this.contentPanel);
-        base.KeyPreview = true;
-        base.Location = new Point(0, 0);
-        base.Menu = this.mainMenu;
-        base.Name = StringResources.LookupString(346409356);
+        this.ClientSize = new Size(480, 588);
+        this.ControlBox = false;
+        this.Controls.Add(this.contentPanel);
+        this.KeyPreview = true;
+        this.Location = new Point(0, 0);
+        this.Menu = this.mainMenu;
+        this.Name = StringResources.LookupString(346409356);
         this.Text = StringResources.LookupString(346409373);
-        base.WindowState = FormWindowState.Maximized;
+        this.WindowState = FormWindowState.Maximized;
         this.contentPanel.ResumeLayout(false);
-        base.ResumeLayout(false);
+        this.ResumeLayout(false);
     }
 }
