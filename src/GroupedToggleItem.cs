@@ -28,25 +28,25 @@ public sealed partial class GroupedToggleItem : ManilaPanelOnOffItem, KListContr
     public void OnMouseUp(int x, int y, bool handled)
     {
         base.OnMouseUp(x, y, handled);
-        if (this.GetDescriptor().IsEnabled)
+        if (this.GetDescriptor().IsExclusive)
         {
             if (base.CurrentStatus == ManilaPanelOnOffItem.Status.On)
             {
                 // Throws KeyNotFoundException if the group was never built by BuildGroups.
-                foreach (SettingAttribute item in AppState.registry.itemsByGroup[this.GetDescriptor().Group])
+                foreach (SettingAttribute setting in AppState.registry.itemsByGroup[this.GetDescriptor().Group])
                 {
-                    if (item != this.GetDescriptor())
+                    if (setting != this.GetDescriptor())
                     {
-                        item.Origin.CurrentStatus = ManilaPanelOnOffItem.Status.Off;
+                        setting.Row.CurrentStatus = ManilaPanelOnOffItem.Status.Off;
                     }
                 }
             }
             else if (base.CurrentStatus == ManilaPanelOnOffItem.Status.Off)
             {
                 bool anyOn = false;
-                foreach (SettingAttribute item in AppState.registry.itemsByGroup[this.GetDescriptor().Group])
+                foreach (SettingAttribute setting in AppState.registry.itemsByGroup[this.GetDescriptor().Group])
                 {
-                    if (item.Origin.CurrentStatus == ManilaPanelOnOffItem.Status.On)
+                    if (setting.Row.CurrentStatus == ManilaPanelOnOffItem.Status.On)
                     {
                         anyOn = true;
                     }

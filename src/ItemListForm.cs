@@ -63,7 +63,7 @@ public sealed partial class ItemListForm : Form
         foreach (IDescriptorHolder entry in this.Entries)
         {
             SettingAttribute setting = entry.GetDescriptor();
-            MemberAccessor.SetMemberValue(setting, setting.Origin.CurrentStatus == ManilaPanelOnOffItem.Status.On);
+            MemberAccessor.SetMemberValue(setting, setting.Row.CurrentStatus == ManilaPanelOnOffItem.Status.On);
         }
         TodoITems.Settings.SaveSettings();
         this.Close();

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Reflection;
 
 public sealed class ItemRegistry
 {
@@ -27,7 +28,7 @@ public sealed class ItemRegistry
     {
         foreach (SettingAttribute current in this.items)
         {
-            if (current.Label == name)
+            if (current.MemberName == name)
             {
                 return current;
             }
@@ -38,12 +39,9 @@ public sealed class ItemRegistry
 
     public void RegisterItems(object target)
     {
-        Type type = target.GetType();
-        List<System.Reflection.MemberInfo> list = new List<System.Reflection.MemberInfo>();
         // GetMembers returns only public members, so settings on non-public members are never
         // registered.
-        list.AddRange(type.GetMembers());
-        foreach (System.Reflection.MemberInfo current in list)
+        foreach (MemberInfo current in target.GetType().GetMembers())
         {
             object[] customAttributes = current.GetCustomAttributes(typeof(SettingAttribute), false);
             for (int index = 0; index < customAttributes.Length; index++)
@@ -52,7 +50,7 @@ public sealed class ItemRegistry
                 // The same attribute object is retargeted here, so registering a second instance
                 // of one type may overwrite these fields.
                 attribute.Target = target;
-                attribute.Label = current.Name;
+                attribute.MemberName = current.Name;
                 this.items.Add(attribute);
             }
         }

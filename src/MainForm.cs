@@ -154,7 +154,7 @@ public sealed partial class MainForm : Form
             {
                 GroupedToggleItem item = new GroupedToggleItem();
                 item.SetDescriptor(setting);
-                setting.Origin = item;
+                setting.Row = item;
                 item.MainText = setting.Description;
                 item.SecondaryText = setting.Group;
                 item.YIndex = yIndex++;

@@ -6,34 +6,34 @@ using System.Reflection;
 /// </summary>
 public static class MemberAccessor
 {
-    public static object GetMemberValue(SettingAttribute ItemInfo)
+    public static object GetMemberValue(SettingAttribute setting)
     {
-        // Label must name an existing member of Target; otherwise the [0] index throws.
-        MemberInfo field = ItemInfo.Target.GetType().GetMember(ItemInfo.Label)[0];
+        // MemberName must name an existing member of Target; otherwise the [0] index throws.
+        MemberInfo member = setting.Target.GetType().GetMember(setting.MemberName)[0];
         object val = null;
         // Only fields and properties are handled; other member kinds give null.
-        switch (field.MemberType)
+        switch (member.MemberType)
         {
             case MemberTypes.Field:
-                val = ((FieldInfo)field).GetValue(ItemInfo.Target);
+                val = ((FieldInfo)member).GetValue(setting.Target);
                 break;
             case MemberTypes.Property:
-                val = ((PropertyInfo)field).GetValue(ItemInfo.Target, null);
+                val = ((PropertyInfo)member).GetValue(setting.Target, null);
                 break;
         }
         return val;
     }
 
-    public static void SetMemberValue(SettingAttribute ItemInfo, Object value)
+    public static void SetMemberValue(SettingAttribute setting, Object value)
     {
-        MemberInfo field = ItemInfo.Target.GetType().GetMember(ItemInfo.Label)[0];
-        switch (field.MemberType)
+        MemberInfo member = setting.Target.GetType().GetMember(setting.MemberName)[0];
+        switch (member.MemberType)
         {
             case MemberTypes.Field:
-                ((FieldInfo)field).SetValue(ItemInfo.Target, value);
+                ((FieldInfo)member).SetValue(setting.Target, value);
                 break;
             case MemberTypes.Property:
-                ((PropertyInfo)field).SetValue(ItemInfo.Target, value, null);
+                ((PropertyInfo)member).SetValue(setting.Target, value, null);
                 break;
         }
     }

@@ -1,7 +1,7 @@
 using System;
 
 /// <summary>
-/// Describes one setting member for the registry; Target and Label are filled in when the member is
+/// Describes one setting member for the registry; Target and MemberName are filled in when the member is
 /// registered.
 /// </summary>
 [AttributeUsage(AttributeTargets.Field | AttributeTargets.Property, AllowMultiple = false)]
@@ -16,26 +16,26 @@ public sealed class SettingAttribute : Attribute
     /// <summary>
     /// Member name used by MemberAccessor; the constructor does not set it.
     /// </summary>
-    public string Label;
+    public string MemberName;
 
     /// <summary>
     /// Object whose member holds the value, such as the Settings instance.
     /// </summary>
     public object Target;
 
-    public GroupedToggleItem Origin;
+    public GroupedToggleItem Row;
 
-    public bool IsEnabled;
+    public bool IsExclusive;
 
-    public SettingAttribute(string group, string description, SettingKind kind, bool isEnabled)
+    public SettingAttribute(string group, string description, SettingKind kind, bool isExclusive)
     {
         this.Initialize(group, description, kind);
-        this.IsEnabled = isEnabled;
+        this.IsExclusive = isExclusive;
     }
 
     public override string ToString()
     {
-        return this.Label;
+        return this.MemberName;
     }
 
     private void Initialize(string group, string description, SettingKind kind)

@@ -28,7 +28,7 @@ public class SettingsTests
             Assert.Equal(new[] { "Group by", "Group by", "List mode", "List mode", "List mode", "Other", "Sort", "Sort", "Sort" }, rows.Select(row => row.SecondaryText));
             Assert.Equal(new[] { "Outlook Categories", "None", "Incomplete only" }, rows.Take(3).Select(row => row.MainText));
             Assert.Equal(new[] { true, false, true, false, false, true, true, false, false }, rows.Select(row => row.CurrentStatus == Status.On));
-            Assert.All(rows, row => Assert.Same(row, row.GetDescriptor().Origin));
+            Assert.All(rows, row => Assert.Same(row, row.GetDescriptor().Row));
         }
     }
 
