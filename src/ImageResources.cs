@@ -22,8 +22,7 @@ internal sealed class ImageResources
     {
         if (object.ReferenceEquals(ImageResources.resourceManager, null))
         {
-            ResourceManager resourceManager = new ResourceManager("TodoITems.Properties.Resources", typeof(ImageResources).Assembly);
-            ImageResources.resourceManager = resourceManager;
+            ImageResources.resourceManager = new ResourceManager("TodoITems.Properties.Resources", typeof(ImageResources).Assembly);
         }
         return ImageResources.resourceManager;
     }
@@ -41,17 +40,15 @@ internal sealed class ImageResources
         ImageResources.resourceCulture = culture;
     }
 
-    internal static Bitmap GetBitmapPrimary()
+    internal static Bitmap GetRadioButtonSelected()
     {
         // The cast throws if the resource exists but is not a Bitmap, and returns null if the
         // resource is missing.
-        object obj = ImageResources.GetResourceManager().GetObject("RadioButton_Selected", ImageResources.resourceCulture);
-        return (Bitmap)obj;
+        return (Bitmap)ImageResources.GetResourceManager().GetObject("RadioButton_Selected", ImageResources.resourceCulture);
     }
 
-    internal static Bitmap GetBitmapSecondary()
+    internal static Bitmap GetRadioButtonNormal()
     {
-        object obj = ImageResources.GetResourceManager().GetObject("RadioButton_Normal", ImageResources.resourceCulture);
-        return (Bitmap)obj;
+        return (Bitmap)ImageResources.GetResourceManager().GetObject("RadioButton_Normal", ImageResources.resourceCulture);
     }
 }

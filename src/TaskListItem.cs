@@ -26,10 +26,10 @@ public sealed class TaskListItem : ManilaPanelCheckBoxItem, KListControl.IKListI
         switch (OutlookTask.Importance)
         {
             case Importance.Low:
-                Surface.DrawImage(ImageResources.GetBitmapSecondary(), 20, ItemRectangle.Y + 20);
+                Surface.DrawImage(ImageResources.GetRadioButtonNormal(), 20, ItemRectangle.Y + 20);
                 break;
             case Importance.High:
-                Surface.DrawImage(ImageResources.GetBitmapPrimary(), 20, ItemRectangle.Y + 20);
+                Surface.DrawImage(ImageResources.GetRadioButtonSelected(), 20, ItemRectangle.Y + 20);
                 break;
         }
 
