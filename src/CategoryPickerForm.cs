@@ -13,8 +13,8 @@ public sealed class CategoryPickerForm : Form
 {
     private System.ComponentModel.IContainer components;
     private MainMenu MainMenu1;
-    private MenuItem OkMenuItem;
-    private MenuItem CancelMenuItem;
+    private MenuItem MenuItem1;
+    private MenuItem MenuItem2;
     private OpenFileDialog OpenFileDialog1;
     private KListControl CategoryList;
     private ManilaHeader HeaderText;
@@ -57,8 +57,8 @@ public sealed class CategoryPickerForm : Form
     {
         this.components = new System.ComponentModel.Container();
         this.MainMenu1 = new MainMenu();
-        this.OkMenuItem = new MenuItem();
-        this.CancelMenuItem = new MenuItem();
+        this.MenuItem1 = new MenuItem();
+        this.MenuItem2 = new MenuItem();
         this.OpenFileDialog1 = new OpenFileDialog();
         this.CategoryList = new KListControl();
         this.HeaderText = new ManilaHeader();
@@ -73,18 +73,18 @@ public sealed class CategoryPickerForm : Form
         // 
         // MainMenu1
         // 
-        this.MainMenu1.MenuItems.Add(this.OkMenuItem);
-        this.MainMenu1.MenuItems.Add(this.CancelMenuItem);
+        this.MainMenu1.MenuItems.Add(this.MenuItem1);
+        this.MainMenu1.MenuItems.Add(this.MenuItem2);
         // 
-        // OkMenuItem
+        // MenuItem1
         // 
-        this.OkMenuItem.Text = StringResources.LookupString(346410359);
-        this.OkMenuItem.Click += new EventHandler(this.OkMenuItem_Click);
+        this.MenuItem1.Text = StringResources.LookupString(346410359);
+        this.MenuItem1.Click += new EventHandler(this.MenuItem1_Click);
         // 
-        // CancelMenuItem
+        // MenuItem2
         // 
-        this.CancelMenuItem.Text = StringResources.LookupString(346410248);
-        this.CancelMenuItem.Click += new EventHandler(this.CancelMenuItem_Click);
+        this.MenuItem2.Text = StringResources.LookupString(346410248);
+        this.MenuItem2.Click += new EventHandler(this.MenuItem2_Click);
         // 
         // OpenFileDialog1
         // 
@@ -242,7 +242,7 @@ public sealed class CategoryPickerForm : Form
     /// <summary>
     /// Typed text takes priority over a checked row; with neither, the category becomes empty.
     /// </summary>
-    private void OkMenuItem_Click(object sender, EventArgs e)
+    private void MenuItem1_Click(object sender, EventArgs e)
     {
         if (categoryTextBox.Text != string.Empty)
         {
@@ -270,7 +270,7 @@ public sealed class CategoryPickerForm : Form
         
     }
 
-    private void CancelMenuItem_Click(object sender, EventArgs e)
+    private void MenuItem2_Click(object sender, EventArgs e)
     {
         // Moving focus to the hidden box lets the keyboard close before the form does.
         FocusTextBox.Focus();

@@ -23,8 +23,8 @@ public sealed class ChoicePickerForm : Form
     private MainMenu mainMenu1;
     private KListControl ChoiceList;
     private ManilaHeader ManilaHeader1;
-    private MenuItem okMenuItem;
-    private MenuItem cancelMenuItem;
+    private MenuItem menuItem1;
+    private MenuItem menuItem2;
 
     public ChoicePickerForm(string Title, String PreSelectedString, IEnumerable<string> Choices)
     {
@@ -62,7 +62,7 @@ public sealed class ChoicePickerForm : Form
     /// OK: takes the checked row; if several are checked the last one wins, if none the preset
     /// stays.
     /// </summary>
-    private void okMenuItem_Click(object sender, EventArgs e)
+    private void menuItem1_Click(object sender, EventArgs e)
     {
         foreach(ChoiceItem item in ChoiceItems)
         {
@@ -74,7 +74,7 @@ public sealed class ChoicePickerForm : Form
         this.Close();
     }
 
-    private void cancelMenuItem_Click(object sender, EventArgs e)
+    private void menuItem2_Click(object sender, EventArgs e)
     {
         this.Close();
     }
@@ -93,14 +93,14 @@ public sealed class ChoicePickerForm : Form
         this.mainMenu1 = new MainMenu();
         this.ChoiceList = new KListControl();
         this.ManilaHeader1 = new ManilaHeader();
-        this.okMenuItem = new MenuItem();
-        this.cancelMenuItem = new MenuItem();
+        this.menuItem1 = new MenuItem();
+        this.menuItem2 = new MenuItem();
         this.SuspendLayout();
         // 
         // mainMenu1
         // 
-        this.mainMenu1.MenuItems.Add(this.okMenuItem);
-        this.mainMenu1.MenuItems.Add(this.cancelMenuItem);
+        this.mainMenu1.MenuItems.Add(this.menuItem1);
+        this.mainMenu1.MenuItems.Add(this.menuItem2);
         // 
         // ChoiceList
         // 
@@ -117,15 +117,15 @@ public sealed class ChoicePickerForm : Form
         this.ManilaHeader1.Name = StringResources.LookupString(346410281);
         this.ManilaHeader1.Size = new Size(480, 85);
         // 
-        // okMenuItem
+        // menuItem1
         // 
-        this.okMenuItem.Text = StringResources.LookupString(346410359);
-        this.okMenuItem.Click += new EventHandler(this.okMenuItem_Click);
+        this.menuItem1.Text = StringResources.LookupString(346410359);
+        this.menuItem1.Click += new EventHandler(this.menuItem1_Click);
         // 
-        // cancelMenuItem
+        // menuItem2
         // 
-        this.cancelMenuItem.Text = StringResources.LookupString(346410248);
-        this.cancelMenuItem.Click += new EventHandler(this.cancelMenuItem_Click);
+        this.menuItem2.Text = StringResources.LookupString(346410248);
+        this.menuItem2.Click += new EventHandler(this.menuItem2_Click);
         // 
         // ChoicePickerForm
         // 

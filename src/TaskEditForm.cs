@@ -113,7 +113,7 @@ public sealed class TaskEditForm : Form
         this.categoryButton.Dispose();
         this.subjectTextBox.Dispose();
         this.inputPanel.Enabled = false;
-        this.Close();
+        base.Close();
     }
 
     private void OnCancelClick(object sender, EventArgs e)
@@ -385,7 +385,7 @@ public sealed class TaskEditForm : Form
         this.reminderLabel = new Label();
         this.focusTextBox = new TextBox();
         this.contentPanel.SuspendLayout();
-        this.SuspendLayout();
+        base.SuspendLayout();
         this.header.Dock = DockStyle.Top;
         this.header.Location = new Point(0, 0);
         this.header.Name = StringResources.LookupString(346410869);
@@ -522,20 +522,20 @@ public sealed class TaskEditForm : Form
         this.focusTextBox.Name = StringResources.LookupString(346410390);
         this.focusTextBox.Size = new Size(24, 41);
         this.focusTextBox.TabIndex = 0;
-        this.AutoScaleDimensions = new SizeF(192F, 192F);
-        this.AutoScaleMode = AutoScaleMode.Dpi;
+        base.AutoScaleDimensions = new SizeF(192F, 192F);
+        base.AutoScaleMode = AutoScaleMode.Dpi;
         this.AutoScroll = true;
         this.BackColor = Color.LightGray;
-        this.ClientSize = new Size(480, 588);
-        this.ControlBox = false;
-        this.Controls.Add(this.contentPanel);
-        this.KeyPreview = true;
-        this.Location = new Point(0, 0);
-        this.Menu = this.mainMenu;
-        this.Name = StringResources.LookupString(346409356);
+        base.ClientSize = new Size(480, 588);
+        base.ControlBox = false;
+        base.Controls.Add(this.contentPanel);
+        base.KeyPreview = true;
+        base.Location = new Point(0, 0);
+        base.Menu = this.mainMenu;
+        base.Name = StringResources.LookupString(346409356);
         this.Text = StringResources.LookupString(346409373);
-        this.WindowState = FormWindowState.Maximized;
+        base.WindowState = FormWindowState.Maximized;
         this.contentPanel.ResumeLayout(false);
-        this.ResumeLayout(false);
+        base.ResumeLayout(false);
     }
 }

@@ -91,7 +91,7 @@ public class TaskFormTests
             {
                 Assert.Equal(new[] { "Low", "Normal", "High" }, App.Rows(App.Get<KListControl>(picker, "ChoiceList")).Cast<ChoiceItem>().Select(row => row.MainText));
                 App.Tap(App.Get<KListControl>(picker, "ChoiceList"), 2, true);
-                App.Click(picker, "okMenuItem");
+                App.Click(picker, "menuItem1");
             });
             Control<ManilaButton>(editor, "importanceButton").PerformClick();
             Assert.Equal("High", Control<ManilaButton>(editor, "importanceButton").Text);
@@ -114,16 +114,16 @@ public class TaskFormTests
                 Assert.Equal(new[] { "Work", "Home" }, rows.Select(row => row.MainText));
                 Assert.Equal(new[] { true, false }, rows.Select(row => row.Checked));
                 App.Tap(App.Get<KListControl>(picker, "CategoryList"), 1, true);
-                App.Click(picker, "OkMenuItem");
+                App.Click(picker, "MenuItem1");
             });
             category.PerformClick();
             Assert.Equal("Home", category.Text);
 
-            App.OnDialog<CategoryPickerForm>(picker => { picker.categoryTextBox.Text = "Travel"; App.Click(picker, "CancelMenuItem"); });
+            App.OnDialog<CategoryPickerForm>(picker => { picker.categoryTextBox.Text = "Travel"; App.Click(picker, "MenuItem2"); });
             category.PerformClick();
             Assert.Equal("Home", category.Text);
 
-            App.OnDialog<CategoryPickerForm>(picker => { picker.categoryTextBox.Text = "Travel"; App.Click(picker, "OkMenuItem"); });
+            App.OnDialog<CategoryPickerForm>(picker => { picker.categoryTextBox.Text = "Travel"; App.Click(picker, "MenuItem1"); });
             category.PerformClick();
             Assert.Equal("Travel", category.Text);
 
