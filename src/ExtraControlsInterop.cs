@@ -19,11 +19,11 @@ public static class ExtraControlsInterop
     [DllImport("coredll.dll")]
     static extern IntPtr CreateWindowEx(UInt32 dwExStyle, string lpszClassName, string lpszWindowName, UInt32 style, int x, int y, int width, int height, IntPtr hWndParent, IntPtr hMenu, IntPtr hInstance, IntPtr pvParam);
 
-    public static void CreateHostWindow(Control hndl)
+    public static void CreateHostWindow(Control control)
     {
         // Must run before the window is created so the extra control classes are registered.
         SHInitExtraControls();
-        CreateWindowEx(0, inputPanelClassName, String.Empty, inputPanelWindowStyle, 0, 0, 0, 0, hndl.Handle, System.IntPtr.Zero, System.IntPtr.Zero, IntPtr.Zero);
+        CreateWindowEx(0, inputPanelClassName, String.Empty, inputPanelWindowStyle, 0, 0, 0, 0, control.Handle, System.IntPtr.Zero, System.IntPtr.Zero, IntPtr.Zero);
     }
 
 }

@@ -29,7 +29,7 @@ public sealed partial class NoteEditorForm : Form
 
 	private TextBox noteTextBox;
 
-    private TextBox secondTextBox;
+    private TextBox focusTextBox;
 
     public NoteEditorForm(string text)
     {
@@ -75,7 +75,7 @@ public sealed partial class NoteEditorForm : Form
         this.header = new ManilaHeader();
         this.contentPanel = new Panel();
         this.noteTextBox = new TextBox();
-        this.secondTextBox = new TextBox();
+        this.focusTextBox = new TextBox();
         this.inputPanel = new InputPanel(this.components);
         this.contentPanel.SuspendLayout();
         this.SuspendLayout();
@@ -105,7 +105,7 @@ public sealed partial class NoteEditorForm : Form
         // contentPanel
         // 
         this.contentPanel.Controls.Add(this.noteTextBox);
-        this.contentPanel.Controls.Add(this.secondTextBox);
+        this.contentPanel.Controls.Add(this.focusTextBox);
         this.contentPanel.Dock = DockStyle.Fill;
         this.contentPanel.Location = new Point(0, 47);
         this.contentPanel.Name = StringResources.LookupString(346410369);
@@ -119,12 +119,12 @@ public sealed partial class NoteEditorForm : Form
         this.noteTextBox.ScrollBars = ScrollBars.Vertical;
         this.noteTextBox.TabIndex = 0;
         // 
-        // secondTextBox
+        // focusTextBox
         // 
-        this.secondTextBox.Location = new Point(405, 287);
-        this.secondTextBox.Name = StringResources.LookupString(346410390);
-        this.secondTextBox.Size = new Size(24, 41);
-        this.secondTextBox.TabIndex = 1;
+        this.focusTextBox.Location = new Point(405, 287);
+        this.focusTextBox.Name = StringResources.LookupString(346410390);
+        this.focusTextBox.Size = new Size(24, 41);
+        this.focusTextBox.TabIndex = 1;
         // 
         // inputPanel
         // 
