@@ -9,12 +9,6 @@ using System.Windows.Forms;
 
 public sealed partial class MainForm : Form
 {
-    private int firstValue;
-
-    private int secondValue;
-
-    private bool flag;
-
     private IContainer components;
     private MainMenu mainMenu;
     private KListControl listControl;
